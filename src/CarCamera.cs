@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Follow camera on "MainCamera": after each frame's updates it sits distance behind the chosen
+/// truck and height above it, looking at it. PlayArea.CameraClick sets height to 4 or 2.
+/// </summary>
+public class CarCamera : MonoBehaviour {
+
+	public float height = 4f;
+	public float distance = 8f;
+	Transform target;
+
+	void Start () {
+		string tempStr123 = PlayerPrefs.GetString ("MyCar1");
+		target = GameObject.Find (tempStr123).transform;
+	}
+
+	void LateUpdate () {
+		transform.position = target.position - target.forward * distance + Vector3.up * height;
+		transform.LookAt (target);
+	}
+}
