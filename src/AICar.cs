@@ -51,12 +51,12 @@ public class AICar : MonoBehaviour {
 	}
 
 	void GetPath(){
-		// GetComponentsInChildren also returns pathGroup's own transform, so it becomes path[0].
-		// Only this car's transform is left out.
+		// GetComponentsInChildren also returns pathGroup's own transform, which is left out, so
+		// the path holds the waypoints alone.
 		Transform[] pathTransforms = pathGroup.GetComponentsInChildren<Transform>();
 		path = new List<Transform> ();
 		for (int i = 0; i < pathTransforms.Length; i++) {
-			if (pathTransforms [i] != transform) {
+			if (pathTransforms [i] != pathGroup) {
 				path.Add (pathTransforms [i]);
 			} 
 		} 
