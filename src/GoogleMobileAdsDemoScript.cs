@@ -20,6 +20,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		this.RequestBanner ();
 		this.RequestInterstitial ();
 		this.RequestInterstitialVideo ();
+		Vungle.AdFinished += HandleVungleAdFinished;
 	}
 	public static GoogleMobileAdsDemoScript Instance
 	{
@@ -298,6 +299,19 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		interstitialVideo.Destroy ();
 		RequestInterstitial ();
 		RequestInterstitialVideo ();
+	}
+
+	#endregion
+
+	#region Vungle callback handlers
+
+	/// <summary>
+	/// A finished double-fuel video sets "VungleClosed" to 1, which PlayArea turns into the reward.
+	/// </summary>
+	public void HandleVungleAdFinished(object sender, EventArgs args)
+	{
+		PlayerPrefs.SetInt("VungleClosed", 1);
+		print("HandleVungleAdFinished event received");
 	}
 
 	#endregion
