@@ -34,7 +34,6 @@ namespace UnityEngine
 		public static Vector3 operator + (Vector3 a, Vector3 b) => (N.Vector3)a + (N.Vector3)b;
 		public static Vector3 operator - (Vector3 a, Vector3 b) => (N.Vector3)a - (N.Vector3)b;
 		public static Vector3 operator * (Vector3 a, float d) => (N.Vector3)a * d;
-		public static Vector3 operator * (float d, Vector3 a) => (N.Vector3)a * d;
 		// Equal within a hair, as the engine compares positions.
 		public static bool operator == (Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
 		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);

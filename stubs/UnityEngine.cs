@@ -20,8 +20,6 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					c.destroyed = true;
 				GameObject.all.Remove (go);
-			} else if (obj is Component component) {
-				component.gameObject.components.Remove (component);
 			}
 			obj.destroyed = true;
 		}
@@ -100,7 +98,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 
 		// This object's first, then its descendants' in order.
 		public T[] GetComponentsInChildren<T> ()
@@ -236,10 +233,11 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			foreach (MonoBehaviour b in Live ().Where (b => !b.started).ToList ()) {
-				b.started = true;
-				b.Call ("Start");
-			}
+			foreach (MonoBehaviour b in Live ())
+				if (Runs (b) && !b.started) {
+					b.started = true;
+					b.Call ("Start");
+				}
 			foreach (MonoBehaviour b in Live ())
 				if (Runs (b))
 					b.Call ("Update");

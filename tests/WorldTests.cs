@@ -27,8 +27,8 @@ public class WorldTests : Play
 		sound.IsACCELARATING = true;
 		Host.Frame (0.25f);
 		Assert.True (sound.LowDicc.isPlaying);
-		Assert.Equal ((0.5f, 0.1f, 0.1f, 0.9f), (sound.LowAcc.pitch, sound.HighDicc.pitch, sound.HighAcc.volume, sound.HighDicc.volume), new Near ());
-		Assert.Equal ((0.5f, 0.5f), (sound.LowAcc.volume, sound.LowDicc.volume));
+		float[] tuned = { sound.LowAcc.pitch, sound.HighDicc.pitch, sound.HighAcc.volume, sound.HighDicc.volume, sound.LowAcc.volume, sound.LowDicc.volume };
+		Assert.Equal (new[] { 0.5f, 0.1f, 0.1f, 0.9f, 0.5f, 0.5f }, tuned.Select (v => MathF.Round (v, 4)));
 		sound.IsACCELARATING = false;
 		Host.Frame (0.25f);
 		Assert.Equal (0f, sound.LowAcc.volume);
@@ -38,13 +38,6 @@ public class WorldTests : Play
 		Host.Frame (0.25f);
 		Assert.False (sound.HighAcc.isPlaying);
 		Assert.Equal (0.5f, sound.LowAcc.pitch, 4);
-	}
-
-	class Near : IEqualityComparer<(float, float, float, float)>
-	{
-		public bool Equals ((float, float, float, float) a, (float, float, float, float) b) =>
-			MathF.Abs (a.Item1 - b.Item1) + MathF.Abs (a.Item2 - b.Item2) + MathF.Abs (a.Item3 - b.Item3) + MathF.Abs (a.Item4 - b.Item4) < 1e-4f;
-		public int GetHashCode ((float, float, float, float) a) => 0;
 	}
 
 	[Fact]
