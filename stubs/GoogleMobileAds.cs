@@ -18,9 +18,9 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public enum Gender { Unknown, Male, Female }
+	public enum Gender { Male }
 
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class AdSize
 	{
