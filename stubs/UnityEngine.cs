@@ -241,8 +241,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Live ())
 				if (Runs (b))
 					b.Call ("Update");
+			routines.RemoveAll (r => r.stopped || r.owner.destroyed);
 			foreach (Routine r in routines.ToList ())
-				if (!r.stopped && !r.owner.destroyed && r.frame <= frameCount && r.time <= Time.time + 0.0001f)
+				if (!r.stopped && r.frame <= frameCount && r.time <= Time.time + 0.0001f)
 					Step (r);
 			foreach (MonoBehaviour b in Live ())
 				if (Runs (b))
