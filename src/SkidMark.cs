@@ -37,7 +37,9 @@ public class SkidMark : MonoBehaviour {
 					SmokePrefab.enabled = true;
                     GameObject go2 = GameObject.Find("forSound");
                     BGSound sc2 = (BGSound)go2.GetComponent(typeof(BGSound));
-                    sc2.CarSkidMusic.Play();
+                    if (!sc2.CarSkidMusic.isPlaying) {
+                        sc2.CarSkidMusic.Play();
+                    }
                 } else {
 					SkidMarkPrefab.gameObject.SetActive (false);
 					SmokePrefab.enabled = false;

@@ -384,7 +384,8 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public float pitch = 1, volume = 1, minDistance = 1, dopplerLevel = 1;
-		public void Play () => isPlaying = true;
+		public float time; // seconds played, advanced by the host
+		public void Play () => (isPlaying, time) = (true, 0);
 		public void Stop () => isPlaying = false;
 	}
 

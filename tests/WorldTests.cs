@@ -94,6 +94,9 @@ public class WorldTests : Play
 		Touch (area.right, true);
 		Host.Frame (0.25f);
 		Assert.True (skid.SkidMarkPrefab.activeSelf && skid.SmokePrefab.enabled && Sound.CarSkidMusic.isPlaying);
+		Sound.CarSkidMusic.time = 0.25f;
+		Host.Frame (0.25f);
+		Assert.Equal (0.25f, Sound.CarSkidMusic.time);
 
 		skid.RearWheel.isGrounded = false;
 		Host.Frame (0.25f);
