@@ -19,8 +19,6 @@ public class EventTriggerSetUp : MonoBehaviour {
 	EventTrigger eventTrigger;
 	public GameObject go;
 
-	[SerializeField] 
-
 	void Start(){ 
 		// The saved car index 0 to 4 picks the scene object named "1" to "5". Any other value
 		// leaves go as set in the Inspector, and if that is empty every handler below fails on

@@ -277,11 +277,6 @@ namespace UnityEngine
 		public WaitForSeconds (float seconds) => this.seconds = seconds;
 	}
 
-	[AttributeUsage (AttributeTargets.All)]
-	public class SerializeField : Attribute
-	{
-	}
-
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object> ();
