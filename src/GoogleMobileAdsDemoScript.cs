@@ -70,17 +70,24 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Requests a new interstitial, then waits 2 seconds before showing, which gives the load a
-	/// short head start. If it is still not loaded, nothing is shown.
+	/// Keeps a loaded interstitial; one that is not loaded is destroyed and requested again. Then
+	/// waits 2 seconds before showing, which gives a new load a short head start. If it is still
+	/// not loaded, nothing is shown.
 	/// </summary>
 	public void showI()
 	{
-		RequestInterstitial();
+		if (!this.interstitial.IsLoaded()) {
+			this.interstitial.Destroy();
+			RequestInterstitial();
+		}
 		StartCoroutine("DisplatIntersial");
 	}
 	public void showIV()
 	{
-		RequestInterstitialVideo();
+		if (!this.interstitialVideo.IsLoaded()) {
+			this.interstitialVideo.Destroy();
+			RequestInterstitialVideo();
+		}
 		StartCoroutine("DisplatIntersialVideo");
 	}
 	IEnumerator DisplatIntersial() 

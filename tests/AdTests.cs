@@ -109,14 +109,17 @@ public class AdTests : Play
 		ads.HideBannerAds ();
 		Assert.False (banner.shown);
 
+		FieldInfo interstitial = typeof(GoogleMobileAdsDemoScript).GetField ("interstitial", BindingFlags.NonPublic | BindingFlags.Instance);
+		object loaded = interstitial.GetValue (ads);
 		ads.showI ();
+		Assert.Same (loaded, interstitial.GetValue (ads));
 		Run (1.75f);
 		Assert.DoesNotContain ("HandleInterstitialOpened", output.ToString ());
 		Run (0.25f);
 		Assert.Contains ("HandleInterstitialOpened", output.ToString ());
 
 		ads.showI ();
-		((InterstitialAd)typeof(GoogleMobileAdsDemoScript).GetField ("interstitial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (ads)).Destroy ();
+		((InterstitialAd)interstitial.GetValue (ads)).Destroy ();
 		Run (2);
 		Assert.Contains ("Interstitial is not ready yet.", output.ToString ());
 	}
