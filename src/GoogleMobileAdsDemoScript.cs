@@ -76,7 +76,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	/// </summary>
 	public void showI()
 	{
-		if (!this.interstitial.IsLoaded()) {
+		if (!this.interstitial.IsLoaded())
+		{
 			this.interstitial.Destroy();
 			RequestInterstitial();
 		}
@@ -84,7 +85,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	}
 	public void showIV()
 	{
-		if (!this.interstitialVideo.IsLoaded()) {
+		if (!this.interstitialVideo.IsLoaded())
+		{
 			this.interstitialVideo.Destroy();
 			RequestInterstitialVideo();
 		}
