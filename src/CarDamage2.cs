@@ -29,7 +29,7 @@ public class CarDamage2 : MonoBehaviour {
 		if (impact < minImpactSpeed)
 			return;
 		GameObject go2 = GameObject.Find ("forSound");
-		BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+		BGSound sc2 = go2.GetComponent<BGSound> ();
 		sc2.CarCollisionPlay ();
 
 		float dent = Mathf.Min (impact * damageFactor, maxDent);

@@ -63,7 +63,7 @@ public class CarDriver : MonoBehaviour {
 
 		if (gameObject.name == PlayerPrefs.GetString ("MyCar1")) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.CurentSpeed = speed;
 			sc2.IsACCELARATING = forword;
 		}

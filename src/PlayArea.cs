@@ -109,10 +109,10 @@ public class PlayArea : MonoBehaviour {
 		// + 1, so truck 0 is looked up as "1".
 		string tempStr123 = PlayerPrefs.GetString ("MyCar1");		
 		GameObject cd1 = GameObject.Find (tempStr123);				
-		CarDriver cdrive1 = (CarDriver)cd1.GetComponent (typeof(CarDriver));
+		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 
 		GameObject go2 = GameObject.Find ("forSound");
-		BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+		BGSound sc2 = go2.GetComponent<BGSound> ();
 		sc2.MAXSPEED = cdrive1.topSpeed;
 
 		VolumeONOFF ();
@@ -134,7 +134,7 @@ public class PlayArea : MonoBehaviour {
 		int j =  PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
 	}
@@ -173,7 +173,7 @@ public class PlayArea : MonoBehaviour {
 	{
 		string tempStr123 = PlayerPrefs.GetString ("MyCar1");		
 		GameObject cd1 = GameObject.Find (tempStr123);				
-		CarDriver cdrive1 = (CarDriver)cd1.GetComponent (typeof(CarDriver));
+		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		cdrive1.fuelalert = true;
 
 		lowfuel.enabled = true;
@@ -220,7 +220,7 @@ public class PlayArea : MonoBehaviour {
 	void Update () {
 		string tempStr123 = PlayerPrefs.GetString ("MyCar1");		
 		GameObject cd1 = GameObject.Find (tempStr123);				
-		CarDriver cdrive1 = (CarDriver)cd1.GetComponent (typeof(CarDriver));
+		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 
 		// The gear label comes from rounded speed: 0 → N, below 30 → 1, 31–59 → 2, 61–89 → 3,
 		// 91–119 → 4, above 120 → 5. Exactly 30, 60, 90 or 120 match no branch, so the label keeps
@@ -478,7 +478,7 @@ public class PlayArea : MonoBehaviour {
 		GameObject go2 = GameObject.Find ("Add");
 		// The interstitial is shown only when an "Add" object exists.
 		if (go2) {
-			GoogleMobileAdsDemoScript sc2 = (GoogleMobileAdsDemoScript)go2.GetComponent (typeof(GoogleMobileAdsDemoScript));
+			GoogleMobileAdsDemoScript sc2 = go2.GetComponent<GoogleMobileAdsDemoScript> ();
 			sc2.showIV ();
 		}	
 
@@ -504,14 +504,14 @@ public class PlayArea : MonoBehaviour {
 
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.bgStop ();
 			sc2.playAreaPlay ();
 
 		} else {
 
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.bgStop ();
 			sc2.playAreaStop ();
 
@@ -526,13 +526,13 @@ public class PlayArea : MonoBehaviour {
 
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.StartCarEngineSound ();
 
 		} else {
 
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.StopCarEngineSound ();
 
 		}
@@ -542,7 +542,7 @@ public class PlayArea : MonoBehaviour {
 	{
 		ClickSound ();
 		GameObject go2 = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript sc2 = (GoogleMobileAdsDemoScript)go2.GetComponent (typeof(GoogleMobileAdsDemoScript));
+		GoogleMobileAdsDemoScript sc2 = go2.GetComponent<GoogleMobileAdsDemoScript> ();
 		sc2.RateUsLink ();
 	}
 
@@ -556,7 +556,7 @@ public class PlayArea : MonoBehaviour {
 		ClickSound();
 		string tempStr123 = PlayerPrefs.GetString ("MyCar1");		
 		GameObject cd1 = GameObject.Find (tempStr123);				
-		CarDriver cdrive1 = (CarDriver)cd1.GetComponent (typeof(CarDriver));
+		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		cdrive1.fuelalert = false;
 
 	}
@@ -610,7 +610,7 @@ public class PlayArea : MonoBehaviour {
 		ClickSound();
 		string tempStr123 = PlayerPrefs.GetString ("MyCar1");		
 		GameObject cd1 = GameObject.Find (tempStr123);				
-		CarDriver cdrive1 = (CarDriver)cd1.GetComponent (typeof(CarDriver));
+		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		cdrive1.fuelalert = false;
 		RefuelImg.interactable = false;
 
@@ -623,7 +623,7 @@ public class PlayArea : MonoBehaviour {
 		if (www.error == null) {
 			PlayerPrefs.SetInt ("Add", 1);
 			GameObject go2 = GameObject.Find ("Add");
-			GoogleMobileAdsDemoScript sc2 = (GoogleMobileAdsDemoScript)go2.GetComponent (typeof(GoogleMobileAdsDemoScript));
+			GoogleMobileAdsDemoScript sc2 = go2.GetComponent<GoogleMobileAdsDemoScript> ();
 			sc2.showIV ();
 			StartCoroutine ("HideButton");
 		} else {
@@ -645,7 +645,7 @@ public class PlayArea : MonoBehaviour {
 	{
 		ClickSound ();
 		GameObject go2 = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript sc2 = (GoogleMobileAdsDemoScript)go2.GetComponent (typeof(GoogleMobileAdsDemoScript));
+		GoogleMobileAdsDemoScript sc2 = go2.GetComponent<GoogleMobileAdsDemoScript> ();
 		sc2.MoreGamesLink ();
 	}
 

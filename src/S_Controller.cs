@@ -22,7 +22,7 @@ public class S_Controller : MonoBehaviour {
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
 		PlayerPrefs.SetInt ("Input_Controllers", 1);
@@ -34,7 +34,7 @@ public class S_Controller : MonoBehaviour {
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
 		PlayerPrefs.SetInt ("Input_Controllers", 2);
@@ -46,7 +46,7 @@ public class S_Controller : MonoBehaviour {
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
 		PlayerPrefs.SetInt ("Input_Controllers", 3);
@@ -58,7 +58,7 @@ public class S_Controller : MonoBehaviour {
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
 		PlayerPrefs.SetInt ("Input_Controllers", 4);
@@ -69,7 +69,7 @@ public class S_Controller : MonoBehaviour {
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
 		Application.LoadLevel ("ChooseLevel");

@@ -50,7 +50,7 @@ public class SelectTruck : MonoBehaviour
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
         ShowPrevious();
@@ -64,7 +64,7 @@ public class SelectTruck : MonoBehaviour
 		int j = PlayerPrefs.GetInt ("sound2");
 		if (j != 1) {
 			GameObject go2 = GameObject.Find ("forSound");
-			BGSound sc2 = (BGSound)go2.GetComponent (typeof(BGSound));
+			BGSound sc2 = go2.GetComponent<BGSound> ();
 			sc2.BTEffect ();
 		}
         ShowNext();

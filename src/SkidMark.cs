@@ -21,7 +21,7 @@ public class SkidMark : MonoBehaviour {
 	void Update () {
 		string tempStr123 = PlayerPrefs.GetString ("MyCar1");		
 		GameObject cd1 = GameObject.Find (tempStr123);				
-		CarDriver cdrive1 = (CarDriver)cd1.GetComponent (typeof(CarDriver));
+		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		// GetGroundHit is true only while the wheel touches ground. Skid effects need that
 		// contact.
 		if (RearWheel.GetGroundHit (out WheelHit1)) {
@@ -36,7 +36,7 @@ public class SkidMark : MonoBehaviour {
 					SkidMarkPrefab.gameObject.SetActive (true);
 					SmokePrefab.enabled = true;
                     GameObject go2 = GameObject.Find("forSound");
-                    BGSound sc2 = (BGSound)go2.GetComponent(typeof(BGSound));
+                    BGSound sc2 = go2.GetComponent<BGSound>();
                     if (!sc2.CarSkidMusic.isPlaying) {
                         sc2.CarSkidMusic.Play();
                     }
@@ -44,7 +44,7 @@ public class SkidMark : MonoBehaviour {
 					SkidMarkPrefab.gameObject.SetActive (false);
 					SmokePrefab.enabled = false;
                     GameObject go2 = GameObject.Find("forSound");
-                    BGSound sc2 = (BGSound)go2.GetComponent(typeof(BGSound));
+                    BGSound sc2 = go2.GetComponent<BGSound>();
                     sc2.CarSkidMusic.Stop();
                 }
 		}else {
@@ -54,20 +54,20 @@ public class SkidMark : MonoBehaviour {
 					SkidMarkPrefab.gameObject.SetActive (false); 
 					SmokePrefab.enabled = false;
                     GameObject go2 = GameObject.Find("forSound");
-                    BGSound sc2 = (BGSound)go2.GetComponent(typeof(BGSound));
+                    BGSound sc2 = go2.GetComponent<BGSound>();
                     sc2.CarSkidMusic.Stop();
                 } else {
 					if (checkSkid) {
 						SkidMarkPrefab.gameObject.SetActive (false);
 						SmokePrefab.enabled = false;
                         GameObject go2 = GameObject.Find("forSound");
-                        BGSound sc2 = (BGSound)go2.GetComponent(typeof(BGSound));
+                        BGSound sc2 = go2.GetComponent<BGSound>();
                         sc2.CarSkidMusic.Stop();
                     } else {
 						SkidMarkPrefab.gameObject.SetActive (false);
 						SmokePrefab.enabled = false;
                         GameObject go2 = GameObject.Find("forSound");
-                        BGSound sc2 = (BGSound)go2.GetComponent(typeof(BGSound));
+                        BGSound sc2 = go2.GetComponent<BGSound>();
                         sc2.CarSkidMusic.Stop();
                     }
 				}
