@@ -11,8 +11,7 @@ public class CarCamera : MonoBehaviour {
 	Transform target;
 
 	void Start () {
-		string tempStr123 = PlayerPrefs.GetString ("MyCar1");
-		target = GameObject.Find (tempStr123).transform;
+		target = GameObject.Find (PlayerPrefs.GetString ("MyCar1")).transform;
 	}
 
 	void LateUpdate () {
