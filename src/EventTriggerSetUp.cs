@@ -23,24 +23,24 @@ public class EventTriggerSetUp : MonoBehaviour {
 		// The saved car index 0 to 4 picks the scene object named "1" to "5". Any other value
 		// leaves go as set in the Inspector, and if that is empty every handler below fails on
 		// go.GetComponent.
-		int color=PlayerPrefs.GetInt("MyCar");
-		if(color==0)
+		int carIndex=PlayerPrefs.GetInt("MyCar");
+		if(carIndex==0)
 		{
 			go=GameObject.Find("1");
 		}
-		else if(color==1)
+		else if(carIndex==1)
 		{
 			go=GameObject.Find("2");
 		}
-		else if(color==2)
+		else if(carIndex==2)
 		{
 			go=GameObject.Find("3");
 		}
-		else if(color==3)
+		else if(carIndex==3)
 		{
 			go=GameObject.Find("4");
 		}
-		else if(color==4)
+		else if(carIndex==4)
 		{
 			go=GameObject.Find("5");
 		}

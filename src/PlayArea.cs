@@ -27,7 +27,7 @@ public class PlayArea : MonoBehaviour {
 
 	public Canvas Setting,Gearing,Pause,FuelAlert,NoInternetAlert;
 
-	CarCamera jsScript;
+	CarCamera carCamera;
 	public Camera[] car;
 
 
@@ -431,8 +431,8 @@ public class PlayArea : MonoBehaviour {
 			foreach (var cams in car) {
 				cams.gameObject.SetActive (false);
 			}
-			jsScript = GetComponent <CarCamera> ();
-			jsScript.height = 4;	
+			carCamera = GetComponent <CarCamera> ();
+			carCamera.height = 4;	
 			PlayerPrefs.SetInt ("camera0", 1);
 		}
 		else if (j == 1) {
@@ -445,8 +445,8 @@ public class PlayArea : MonoBehaviour {
 			foreach (var cams in car) {
 				cams.gameObject.SetActive (false);
 			}
-			jsScript = GetComponent <CarCamera> ();
-			jsScript.height = 2;
+			carCamera = GetComponent <CarCamera> ();
+			carCamera.height = 2;
 			PlayerPrefs.SetInt ("camera0", 0);
 		}
 	}
