@@ -77,7 +77,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 			new EventTrigger.TriggerEvent();
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerDown =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickAcc);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickAcc);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerDown.AddListener (functionCallPointerDown);
@@ -97,7 +97,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerUp =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffAcc);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffAcc);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerUp.AddListener (functionCallPointerUp);
@@ -129,7 +129,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 			new EventTrigger.TriggerEvent();
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerDown =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickBrack);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickBrack);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerDown.AddListener (functionCallPointerDown);
@@ -147,7 +147,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerUp =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffBrack);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffBrack);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerUp.AddListener (functionCallPointerUp);
@@ -179,7 +179,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 			new EventTrigger.TriggerEvent();
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerDown =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickLeft);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickLeft);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerDown.AddListener (functionCallPointerDown);
@@ -197,7 +197,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerUp =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffLeft);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffLeft);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerUp.AddListener (functionCallPointerUp);
@@ -228,7 +228,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 			new EventTrigger.TriggerEvent();
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerDown =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickRight);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickRight);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerDown.AddListener (functionCallPointerDown);
@@ -246,7 +246,7 @@ public class EventTriggerSetUp : MonoBehaviour {
 
 
 		UnityEngine.Events.UnityAction<BaseEventData> functionCallPointerUp =
-			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffRight);;
+			new UnityEngine.Events.UnityAction<BaseEventData>(pointerClickOffRight);
 
 		//Assign a function to be called when the event is triggered
 		callbackPointerUp.AddListener (functionCallPointerUp);

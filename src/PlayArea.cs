@@ -177,8 +177,7 @@ public class PlayArea : MonoBehaviour {
 		lowfuel.enabled = true;
 		fuelsecond.enabled = true;
 		yield return new WaitForSeconds (1f);
-		int i;
-		i = 4;
+		int i = 4;
 		i--;
 		fuelsecond.texture = fuelNo [0];
 		yield return new WaitForSeconds (1f);
