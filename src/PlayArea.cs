@@ -107,7 +107,7 @@ public class PlayArea : MonoBehaviour {
 
 		// A scene object must carry exactly the name stored in "MyCar1". SelectTruck writes index
 		// + 1, so truck 0 is looked up as "1".
-		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));				
+		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));
 		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 
 		GameObject go2 = GameObject.Find ("forSound");
@@ -170,7 +170,7 @@ public class PlayArea : MonoBehaviour {
 	/// </summary>
 	IEnumerator FuelTimer()  //for animated low fuel
 	{
-		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));				
+		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));
 		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		cdrive1.fuelalert = true;
 
@@ -215,7 +215,7 @@ public class PlayArea : MonoBehaviour {
 
 	}
 	void Update () {
-		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));				
+		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));
 		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 
 		// The gear label comes from rounded speed: 0 → N, below 30 → 1, 31–59 → 2, 61–89 → 3,
@@ -550,7 +550,7 @@ public class PlayArea : MonoBehaviour {
 		DoubleFuelImg.interactable = false;
 		StartCoroutine ("checkInternetConnection");
 		ClickSound();
-		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));				
+		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));
 		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		cdrive1.fuelalert = false;
 
@@ -603,7 +603,7 @@ public class PlayArea : MonoBehaviour {
 	{
 		StartCoroutine ("checkInternetConnection123");
 		ClickSound();
-		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));				
+		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));
 		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		cdrive1.fuelalert = false;
 		RefuelImg.interactable = false;

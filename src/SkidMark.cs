@@ -19,7 +19,7 @@ public class SkidMark : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));				
+		GameObject cd1 = GameObject.Find (PlayerPrefs.GetString ("MyCar1"));
 		CarDriver cdrive1 = cd1.GetComponent<CarDriver> ();
 		// GetGroundHit is true only while the wheel touches ground. Skid effects need that
 		// contact.

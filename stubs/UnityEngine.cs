@@ -379,7 +379,7 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public float pitch = 1, volume = 1, minDistance = 1, dopplerLevel = 1;
-		public float time; // seconds played, advanced by the host
+		public float time; // seconds played, which the host sets
 		public void Play () => (isPlaying, time) = (true, 0);
 		public void Stop () => isPlaying = false;
 	}
